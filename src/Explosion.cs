@@ -15,15 +15,15 @@ public class Explosion : MonoBehaviour {
 		foreach (Collider hit in colliders) {
 			Vector3 dir = hit.transform.TransformDirection(Vector3.forward);
 
-			if(hit.collider.gameObject.tag.Equals("Enemy")) {
+			if(hit.gameObject.tag.Equals("Enemy")) {
 				// Enemies take 10000 damage, pushed along their own forward direction rather than
 				// away from the blast.
-				hit.collider.gameObject.GetComponent<Status>().ApplyDamage(10000, dir * 500);
+				hit.gameObject.GetComponent<Status>().ApplyDamage(10000, dir * 500);
 			}
 
-			if(hit.collider.gameObject.tag.Equals("Player")) {
+			if(hit.gameObject.tag.Equals("Player")) {
 				// A player within radius takes a fixed 20.
-				hit.collider.gameObject.GetComponent<PlayerDamage>().Damage(20);
+				hit.gameObject.GetComponent<PlayerDamage>().Damage(20);
 			}
 		}
 
