@@ -9,22 +9,21 @@ public class KillCounter : MonoBehaviour {
 	public Text killCount;
 
 	private float TimerDown = 3;
-	private float TimerDown1 = 3;
+	private float PortalTimerDown = 3;
 
 	public int needKill;
-	UIGame uIgame;
+	UIGame uigame;
 
 	public Text mission;
 	public Text missionCenter;
 
 	float coins;
 
-	bool flag;
-	bool flag1;
+	bool rewardFlag;
+	bool openingFlag;
 
 	public GameObject[] portals;
-	int index;
-	int index1;
+	int portalIndex;
 
 	public AudioSource hearthsound;
 
@@ -33,22 +32,21 @@ public class KillCounter : MonoBehaviour {
 		// Level 1 needs 10 kills; level 3 needs 20.
 		needKill = 5 + MApplication.CurrentLevel * 5;
 
-		uIgame = FindObjectOfType<UIGame>();
+		uigame = FindObjectOfType<UIGame>();
 
 		mission.text = "KILL " + needKill + " ZOMBI";
 		missionCenter.text =  "KILL " + needKill + " ZOMBI";
 
-		flag = true;
-		flag1 = true;
+		rewardFlag = true;
+		openingFlag = true;
 
 
 		// Picks one portal per level, cycling; with 3 portals, level 4 uses portal 0 again. It is
 		// hidden now and shown once kills reach needKill.
-		int limit = (MApplication.CurrentLevel - 1) % portals.Length;
-		index1 = limit;
-		Debug.Log(limit);
+		portalIndex = (MApplication.CurrentLevel - 1) % portals.Length;
+		Debug.Log(portalIndex);
 
-		portals[limit].active = false;
+		portals[portalIndex].active = false;
 	}
 
 	public void EnemyDead(int count) {
@@ -59,17 +57,17 @@ public class KillCounter : MonoBehaviour {
 	void Update () {
 
 		if(killedEnemy >= needKill) {
-			portals[index1].active = true;
+			portals[portalIndex].active = true;
 			mission.text = "FIND PORTAL";
 			missionCenter.text = "FIND PORTAL";
-			if(TimerDown1 > 0) {
-				TimerDown1 -= Time.deltaTime;
+			if(PortalTimerDown > 0) {
+				PortalTimerDown -= Time.deltaTime;
 			}
-			if(TimerDown1 < 0) {
-				TimerDown1 = 0;
+			if(PortalTimerDown < 0) {
+				PortalTimerDown = 0;
 			}
 			// The centre text clears 3 seconds after the goal is reached.
-			if (TimerDown1 == 0) {
+			if (PortalTimerDown == 0) {
 				missionCenter.text = "";
 			}
 		}
@@ -82,21 +80,21 @@ public class KillCounter : MonoBehaviour {
 		}
 		
 		// Clears the opening mission text once, 3 seconds in.
-		if (TimerDown == 0 && flag1) {
+		if (TimerDown == 0 && openingFlag) {
 			missionCenter.text = "";
-			flag1 = false;
+			openingFlag = false;
 		}
 	}
 
 	void OnTriggerEnter(Collider col) {
-		// flag limits the 50-coin reward and completion to the first portal contact.
-		if(col.gameObject.tag.Equals("Portal") && flag) {
+		// rewardFlag limits the 50-coin reward and completion to the first portal contact.
+		if(col.gameObject.tag.Equals("Portal") && rewardFlag) {
 			coins = PlayerPrefs.GetFloat("coins");
 			coins += 50;
 			PlayerPrefs.SetFloat("coins", coins);
 			hearthsound.Stop();
-			uIgame.Complete(true, 3);
-			flag = false;
+			uigame.Complete(true, 3);
+			rewardFlag = false;
 		}
 	}
 
