@@ -17,7 +17,7 @@ public class PlayerDamage : MonoBehaviour {
 
 	private float green = 1f;
 	private float blue = 1f;
-	private float color;
+	private float alpha;
 	private bool hideFlag;
 	
 	// Use this for initialization
@@ -43,10 +43,10 @@ public class PlayerDamage : MonoBehaviour {
 		{
 			// Overlay alpha: 100 health gives 0.2, 20 gives 1.0. While red, RedNoise holds it at
 			// 1.
-			color = (100.0f / health) * 0.2f;
+			alpha = (100.0f / health) * 0.2f;
 		}
 
-		noise.GetComponent<SpriteRenderer>().color = new Color(1, green, blue, color);
+		noise.GetComponent<SpriteRenderer>().color = new Color(1, green, blue, alpha);
 
 	}
 
@@ -78,7 +78,7 @@ public class PlayerDamage : MonoBehaviour {
 	{
 		green = 0;
 		blue = 0;
-		color = 1;
+		alpha = 1;
 		hideFlag = true;
 	}
 
