@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class BlinkingSprite : MonoBehaviour {
 	private float TimerDown = 0.5f;
-	private bool scrFlag;
+	private bool blinkFlag;
 
 	public GameObject[] sprites;
 	public int count;
@@ -39,7 +39,7 @@ public class BlinkingSprite : MonoBehaviour {
 				count ++;
 			}
 			if (count < 3) {
-				scrFlag = true;
+				blinkFlag = true;
 				if(sprites[index].active) {
 					sprites[index].active = false;
 				} else {
@@ -47,13 +47,13 @@ public class BlinkingSprite : MonoBehaviour {
 				}
 				TimerDown = 0.5f;
 			} else {
-				scrFlag = false;
+				blinkFlag = false;
 			}
 		}
 
 		// While blinking, the empty panel is reopened every frame; afterwards the UI panel reopens
 		// once, only if onceFlag is set.
-		if(scrFlag) {
+		if(blinkFlag) {
 			menuManager.GetComponent<MenuPanelManager>().OpenPanel(emptyPanel.GetComponent<Animator>());
 		} else 
 		 if (onceFlag) {
