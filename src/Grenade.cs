@@ -14,7 +14,7 @@ public class Grenade : MonoBehaviour {
 
 	void OnCollisionEnter(Collision col) {
 		if(col.gameObject.tag.Equals("Enemy")) {
-			Explos();
+			Explode();
 		}
 	}
 
@@ -29,11 +29,11 @@ public class Grenade : MonoBehaviour {
 		
 		// Explodes after timer seconds unless an enemy is hit first.
 		if(timer == 0) {
-			Explos();
+			Explode();
 		}
 	}
 
-	void Explos() {
+	void Explode() {
 		Instantiate (explosion, transform.position, transform.rotation);
 		Destroy (gameObject);
 	}
